@@ -128,8 +128,17 @@ public class CarSelect : MonoBehaviour
 		unlockText1.renderer.enabled = false;
 		unlockText2.renderer.enabled = false;
 
-		// This info panel uses the currentCar field value before the saved car is read below, so
-		// it can show a different car from the one spawned.
+		// The saved car wins over the inspector value. A first run stores 1 so later reads find
+		// the key.
+		if (PlayerPrefs.HasKey("CurrentCar"))
+		{
+			currentCar = PlayerPrefs.GetInt("CurrentCar");
+		}else
+		{
+			PlayerPrefs.SetInt("CurrentCar", 1);
+			currentCar = 1;
+		}
+		
 		string thisCar = "infoCar" + currentCar.ToString();
 		for (int i=0; i< carsInfo.transform.childCount; i++)
 		{
@@ -142,17 +151,6 @@ public class CarSelect : MonoBehaviour
 			}
 		}
 
-		// The saved car wins over the inspector value. A first run stores 1 so later reads find
-		// the key.
-		if (PlayerPrefs.HasKey("CurrentCar"))
-		{
-			currentCar = PlayerPrefs.GetInt("CurrentCar");
-		}else
-		{
-			PlayerPrefs.SetInt("CurrentCar", 1);
-			currentCar = 1;
-		}
-		
 		currentCarPath = "Interfete/PlayerCarSelect" + currentCar.ToString();
 		currentCarObj = Instantiate(Resources.Load(currentCarPath)) as GameObject;
 		currentCarObj.transform.parent = platform.transform;

@@ -318,7 +318,7 @@ public class Container : MonoBehaviour
         } 
         else
         {
-            PlayerPrefs.SetInt("NewTargetHitShown", 1);
+            PlayerPrefs.SetInt("NewTargetHitShown", 0);
             newTargetHitShown = false;
         }
 

@@ -120,7 +120,7 @@ public class CustomTween : MonoBehaviour {
 		}
 	}
 
-	internal bool CustomColorTween(Color customColor,string tweenType="ColorTo", GameObject objToTween=null,float customTime=1,string easeType="linear",string OnCompleteMethod="OnCompleteColorTween",string name=""){
+	internal bool CustomColorTween(Color customColor,string tweenType="ColorTo", GameObject objToTween=null,float customTime=1,string easeType="linear",string OnCompleteMethod="OnCompleteTween",string name=""){
 		Hashtable iTweenObj=new Hashtable();
 		iTweenObj.Add("color",customColor);
 		iTweenObj.Add("time",customTime);

@@ -95,7 +95,7 @@ public class LevelSelectCircle : MonoBehaviour {
 
 			// Step only if the next step stays past the target; else snap to lastXPos - 1 so the
 			// parent never overshoots.
-			if(thisParent.transform.localPosition.x + Time.deltaTime * movingSpeed > lastXPos - 1f)
+			if(thisParent.transform.localPosition.x - Time.deltaTime * movingSpeed > lastXPos - 1f)
 			{
 				newPos = thisParent.transform.localPosition;
 				newPos.x -= Time.deltaTime * movingSpeed;
@@ -166,9 +166,8 @@ public class LevelSelectCircle : MonoBehaviour {
 
 		if(rescalingM == true)
 		{
-			// The step is added rather than subtracted here, so the shrink stops one step early
-			// and then snaps to wantedScale.
-			if(thisParent.transform.localScale.x + Time.deltaTime * scalingSpeed > wantedScale)
+			// Shrinks while the next step stays above wantedScale, then snaps to it.
+			if(thisParent.transform.localScale.x - Time.deltaTime * scalingSpeed > wantedScale)
 			{
 				newScale = thisParent.transform.localScale;
 				newScale.x -= Time.deltaTime * scalingSpeed;

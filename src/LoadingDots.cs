@@ -74,9 +74,7 @@ public class LoadingDots : MonoBehaviour {
 		}
 		else
 		{
-			// The shrink test leaves out speed1, so with speed1 above 1 a step can go below zero
-			// for one frame before the snap.
-			if(dot1NewScale - Time.deltaTime > 0)
+			if(dot1NewScale - Time.deltaTime * speed1 > 0)
 			{
 				dot1NewScale -= Time.deltaTime * speed1;
 				dot1Scaling = false;
@@ -116,7 +114,7 @@ public class LoadingDots : MonoBehaviour {
 			}
 			else
 			{
-				if(dot2NewScale - Time.deltaTime > 0)
+				if(dot2NewScale - Time.deltaTime * speed1 > 0)
 				{
 					dot2NewScale -= Time.deltaTime * speed1;
 					dot2Scaling = false;
@@ -151,7 +149,7 @@ public class LoadingDots : MonoBehaviour {
 			}
 			else
 			{
-				if(dot3NewScale - Time.deltaTime > 0)
+				if(dot3NewScale - Time.deltaTime * speed1 > 0)
 				{
 					dot3NewScale -= Time.deltaTime * speed1;
 					dot3Scaling = false;

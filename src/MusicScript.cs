@@ -36,8 +36,8 @@ public class MusicScript : MonoBehaviour {
 		}
 		else
 		{
-			// With no saved setting, music is marked on but not started here.
 			musicOn = true;
+			audioTrack.Play();
 		}
 		
 	}

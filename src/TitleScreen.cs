@@ -566,6 +566,7 @@ public class TitleScreen : MonoBehaviour
 		} 
 		else  if (Input.GetKeyDown(KeyCode.Escape))
 		{
+			ShowExitScreen();
 		}   
 	}
 	
