@@ -141,7 +141,7 @@ public static class Scenes
 		general.AddComponent<HUDFPS>();
 		GameObject ads = Obj("AdvertisementManager", null, Zero, One);
 		ads.AddComponent<AddAd>();
-		Sprite("CloseAdButton", ads, V(0, 0, 5), V(0.4f, 0.4f, 0.01f)).AddComponent<CloseAd>();
+		Sprite("CloseAdButton", ads, V(0, 0, 5), V(0.4f, 0.4f, 0.01f)).AddComponent<CloseAd>().initPos = V(0, 0, 5);
 		Obj("Loader", null, Zero, One).AddComponent<LoaderScreen>();
 	}
 

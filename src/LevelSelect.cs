@@ -491,10 +491,11 @@ public class LevelSelect : MonoBehaviour
                 loadingScreen.transform.parent = Camera.main.transform;
             }
             // The tapped level becomes the selection right away, while its sphere is still
-            // animating. The high score shown follows the new selection unless loading has begun.
+            // animating. Its info and high score follow the new selection unless loading has begun.
             levelNr = levelNrTapped;
             if (loadingScreen == null)
             {
+                levelInfo.GetComponent<GUIText>().text = infos[levelNr - 1];
                 GetHighScore(levelNr);
             }
         }
