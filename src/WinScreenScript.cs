@@ -51,14 +51,14 @@ public class WinScreenScript : MonoBehaviour {
 
 		// Winning level N unlocks level N+1: LevelsDone counts from 0, so its slot is levelNr.
 		levelsDone = PlayerPrefsX.GetIntArray("LevelsDone");
-		if(levelsDone != null && levelNr < levelsDone.Length)
+		if(levelNr < levelsDone.Length)
 		{
 			levelsDone[levelNr] = 1;
 			PlayerPrefsX.SetIntArray("LevelsDone", levelsDone);
 		}
 
 		highScores = PlayerPrefsX.GetIntArray("HighScores");
-		if(highScores != null && totalScore > highScores[levelNr - 1])
+		if(totalScore > highScores[levelNr - 1])
 		{
 			highScores[levelNr - 1] = totalScore;
 			PlayerPrefsX.SetIntArray("HighScores", highScores);
@@ -66,7 +66,7 @@ public class WinScreenScript : MonoBehaviour {
 
 		// The second car comes with level 7, the third with level 14.
 		cars = PlayerPrefsX.GetIntArray("Cars");
-		if(cars != null && levelNr >= 7)
+		if(levelNr >= 7)
 		{
 			cars[1] = 1;
 			if(levelNr >= 14)
