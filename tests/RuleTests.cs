@@ -12,17 +12,23 @@ public class RuleTests : GameTest
 		bot.speed = bot.maxSpeed = bot.lastMaxSpeed = 0;
 	}
 
+	// The first bot placed at a lane and z, the two others parked out of the way ahead.
+	static CarController LoneBot(int lane, float z)
+	{
+		var bots = Cars();
+		Park(bots[1], 4, 60);
+		Park(bots[2], 4, 90);
+		Place(bots[0], lane, z);
+		return bots[0];
+	}
+
 	// Damage = 10 + half the closing speed; the player takes half of it and scores it.
 	[Fact]
 	public void CarController_HitDamagesBoth_ScoreRisesByDamage()
 	{
 		Race();
 		CarController car = Car;
-		var bots = Cars();
-		Park(bots[1], 4, 60);
-		Park(bots[2], 4, 90);
-		CarController bot = bots[0];
-		Place(bot, car.currentLane, 3);
+		CarController bot = LoneBot(car.currentLane, 3);
 		bot.health = 100;
 		bot.speed = bot.maxSpeed = 20;
 		car.speed = 100;
@@ -74,11 +80,7 @@ public class RuleTests : GameTest
 	{
 		Race();
 		CarController car = Car;
-		var bots = Cars();
-		Park(bots[1], 4, 60);
-		Park(bots[2], 4, 90);
-		CarController bot = bots[0];
-		Place(bot, 4, 30);
+		CarController bot = LoneBot(4, 30);
 		bot.speed = 40;
 		bot.health = 0;
 		Cmd("wait 0.1");
