@@ -101,10 +101,10 @@ public static class Scenes
 			foreach (string wheel in new[] { "WheelFL", "WheelFR", "WheelBL", "WheelBR" })
 				Obj(wheel, body, Zero, V(0.2f, 0.4f, 0.4f));
 		}
-		// Front and rear halves; Container tags a target's rear one "targetCar".
+		// Front and rear halves; Container tags a target's rear one "targetCar", and a pickup heals the player's one "car".
 		GameObject colliders = Obj("Colliders", car, Zero, One);
 		Obj("Collider1", colliders, V(0, 0, 0.5f), One, bot ? null : "car").AddComponent<BoxCollider>();
-		Obj("Collider2", colliders, V(0, 0, -0.5f), One, bot ? null : "car").AddComponent<BoxCollider>();
+		Obj("Collider2", colliders, V(0, 0, -0.5f), One).AddComponent<BoxCollider>();
 		return car;
 	}
 
@@ -225,10 +225,13 @@ public static class Scenes
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject engine = Obj("engineIdleC" + i, cam, Zero, One);
-			engine.AddComponent<AudioSource>().loop = true;
+			AudioSource idle = engine.AddComponent<AudioSource>();
+			idle.loop = true;
+			idle.Play();   // plays on awake, from the race's start
 			engine.AddComponent<EngineSounds>();
 		}
 		GameObject top = Obj("PanelTop", cam, V(0, 0, 5), One);
+		top.AddComponent<BoxCollider>();   // for the hand cursor; clear of PauseButton on screen
 		top.AddComponent<HudPanelTopScript>().pauseScreenPos = V(0, 0, 4);
 		Sprite("Back", top, Zero, V(1, 0.5f, 0.01f));
 		Button("PauseButton", top, V(0.9f, 0, 0), "pauseButton", V(0.4f, 0.4f, 0.01f));
@@ -261,7 +264,7 @@ public static class Scenes
 		foreach (string s in new[] { "soundDown", "soundUp" })
 			Engine.AddPrefab("Audio/" + s, () => { GameObject go = Sound(s); go.AddComponent<ButtonsSoundScript>(); return go; });
 		foreach (string s in new[] { "superbSound", "lostSound", "warningSound" })
-			Engine.AddPrefab("Audio/" + s, () => { GameObject go = Sound(s); go.AddComponent<InGameSounds>(); return go; });
+			Engine.AddPrefab("Audio/" + s, () => { GameObject go = Sound(s); go.AddComponent<InGameSounds>().newScreen = s == "lostSound"; return go; });
 		Engine.AddPrefab("mainTrack", () => { GameObject go = Sound("mainTrack", true); go.AddComponent<MusicScript>(); return go; });
 
 		// Title's dialogs keep their world place when parented to the title camera (at the origin): depth 4.

@@ -451,12 +451,13 @@ public class CarController : MonoBehaviour {
 			return;
 		}
 
-		if(car.health <= 0f)
+		// Only the faster car runs into the other: a car that runs into the player from behind passes.
+		if(car.health <= 0f || speed <= car.speed)
 		{
 			return;
 		}
 
-		float damage = Mathf.Abs(speed - car.speed)/2f + 10f;
+		float damage = Mathf.Round((speed - car.speed)/2f + 10f);
 
 		car.health = Mathf.Max(car.health - damage, 0f);
 		health = Mathf.Max(health - damage/2f, 0f);

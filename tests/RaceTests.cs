@@ -59,7 +59,7 @@ public class RaceTests : GameTest
 		NoExceptions();
 	}
 
-	// Job 8 (a pickup heals) and HealthScript's clamp at maxHealth.
+	// Job 8 (a pickup heals, once when both halves of the car enter it together) and HealthScript's clamp at maxHealth.
 	[Fact]
 	public void Race_HealthPickupHeals_ClampsAtMax()
 	{
@@ -70,7 +70,7 @@ public class RaceTests : GameTest
 			car.health = before;
 			car.distanceRun += 400;
 			Until(() => car.healthObj != null, 1);
-			car.healthObj.transform.position = car.transform.position + new Vector3(0, 0, 1);
+			car.healthObj.transform.position = car.transform.position;
 			Until(() => car.health > before, 1);
 			Engine.Frame();
 			Assert.Equal(after, car.health);
@@ -135,8 +135,11 @@ public class RaceTests : GameTest
 	{
 		Race();
 		CarController car = Car;
+		Cmd("tap PanelTop");
+		Assert.False(Screen.showCursor);   // the hand cursor over the HUD
 		Cmd("hold right 1", "tap PauseButton");
 		Paused(true);
+		Assert.True(Screen.showCursor);
 		float z = car.transform.position.z;
 		Cmd("wait 1");
 		Assert.Equal(z, car.transform.position.z);
@@ -278,7 +281,7 @@ public class RaceTests : GameTest
 		CarController car = Car;
 		AudioSource engine = Get<AudioSource>("engineIdleC1"), track = Get<AudioSource>("MainTrack");
 		Cmd("hold right 1");
-		Assert.Equal((1f, 0.2f), (engine.volume, track.volume));
+		Assert.Equal((true, 1f, 0.2f), (engine.isPlaying, engine.volume, track.volume));
 
 		Cmd("background on", "wait 0.5");
 		Assert.True(Box.gamePaused);
@@ -304,6 +307,8 @@ public class RaceTests : GameTest
 		Cmd("wait 0.1");
 		Assert.True(Box.gameOver);
 		Assert.Equal(0f, engine.volume);
+		AudioSource lost = Get<AudioSource>("lostSound(Clone)");
+		Assert.True(lost.isPlaying && lost.volume == 1f);
 		NoExceptions();
 	}
 }

@@ -22,7 +22,7 @@ public class RuleTests : GameTest
 		return bots[0];
 	}
 
-	// Damage = 10 + half the closing speed; the player takes half of it and scores it.
+	// Damage = 10 + half the closing speed, in whole points; the player takes half of it and scores it.
 	[Fact]
 	public void CarController_HitDamagesBoth_ScoreRisesByDamage()
 	{
@@ -30,12 +30,29 @@ public class RuleTests : GameTest
 		CarController car = Car;
 		CarController bot = LoneBot(car.currentLane, 3);
 		bot.health = 100;
-		bot.speed = bot.maxSpeed = 20;
+		bot.speed = bot.maxSpeed = 20.6f;
 		car.speed = 100;
 		Cmd("hold right 0.2");
-		Assert.Equal(50f, bot.health);   // 10 + (100 - 20) / 2
+		Assert.Equal(50f, bot.health);   // 10 + (100 - 20.6) / 2 = 49.7, rounded
+		Assert.Equal("+50", Get<GUIText>("ScoreForHit(Clone)").text);
 		Assert.Equal(75f, car.health);
 		Assert.Equal(50f, car.totalScore);
+		NoExceptions();
+	}
+
+	// A faster car that runs into the player from behind passes: no hit for either.
+	[Fact]
+	public void CarController_RunIntoFromBehindPassesWithNoHit()
+	{
+		Race();
+		CarController car = Car;
+		CarController bot = LoneBot(car.currentLane, -3);
+		bot.health = 100;
+		bot.speed = bot.maxSpeed = 60;
+		Cmd("wait 0.3");
+		Assert.True(bot.transform.position.z > car.transform.position.z + 2);
+		Assert.Equal((100f, 100f, 0f, 0f), (bot.health, car.health, car.totalScore, car.speed));
+		Assert.True(Find("ScoreForHit(Clone)") == null && Find("Sparks(Clone)") == null);
 		NoExceptions();
 	}
 
@@ -50,11 +67,13 @@ public class RuleTests : GameTest
 		foreach (CarController bot in Cars()) Park(bot, 4, 80);
 		CarController target = Target;
 		Park(target, car.currentLane, -1.5f);   // the player's rear meets the target's front
+		car.speed = 20;
 		Cmd("wait 0.2");
 		Assert.Equal((80f, 0f), (target.health, car.totalScore));
-		Park(target, car.currentLane, 1.5f);    // the player's front meets the target's rear
+		Park(target, car.currentLane, car.transform.localPosition.z + 1.5f);    // the player's front meets the target's rear
+		car.speed = 20;
 		Cmd("wait 0.2");
-		Assert.Equal((70f, 10f), (target.health, car.totalScore));
+		Assert.Equal((60f, 20f), (target.health, car.totalScore));   // 10 + 19.8 / 2, rounded
 		NoExceptions();
 	}
 
