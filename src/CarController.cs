@@ -467,10 +467,7 @@ public class CarController : MonoBehaviour {
 		scoreForHit.GetComponent<ScoreForHit>().value = damage;
 		scoreForHit.GetComponent<ScoreForHit>().carX = transform.localPosition.x;
 
-		if(sparks != null)
-		{
-			StopSparks();
-		}
+		StopSparks();
 		sparks = Instantiate(Resources.Load("Effects/Sparks")) as GameObject;
 		sparks.transform.position = (transform.position + car.transform.position) / 2f;
 		sparks.transform.parent = transform;
