@@ -78,4 +78,11 @@ public class ButtonAnimationScript : MonoBehaviour {
 		// vanishes.
 		Screen.showCursor = true;
 	}
+	
+	// Removed while under the pointer, as when its click changes the scene, it gets no OnMouseExit.
+	void OnDisable(){
+		if (showCursor){
+			OnMouseExit();
+		}
+	}
 }

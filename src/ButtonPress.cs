@@ -36,4 +36,11 @@ public class ButtonPress : MonoBehaviour {
 		showCursor = false;
 		Screen.showCursor = true;
 	}
+	
+	// Removed while under the pointer, as when its click changes the scene, it gets no OnMouseExit.
+	void OnDisable(){
+		if (showCursor){
+			OnMouseExit();
+		}
+	}
 }

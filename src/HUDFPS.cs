@@ -17,9 +17,11 @@ public class HUDFPS : MonoBehaviour {
 	void Update () {
 		timeleft-=Time.deltaTime;
 		// deltaTime is scaled, so timeScale/deltaTime gives real frames per second. For example,
-		// timeScale 1 and deltaTime 0.02 gives 50.
-		accum+=Time.timeScale/Time.deltaTime;
-		frames++;
+		// timeScale 1 and deltaTime 0.02 gives 50. A paused frame (timeScale 0) has no time to measure.
+		if(Time.deltaTime>0){
+			accum+=Time.timeScale/Time.deltaTime;
+			frames++;
+		}
 		if(timeleft<=0.0){
 			fps=accum/frames;
 			displayFPS=string.Format("{0:F2} FPS",fps);

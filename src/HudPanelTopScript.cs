@@ -88,10 +88,8 @@ public class HudPanelTopScript : MonoBehaviour {
 		
 		// This result is overwritten below; only the later screen-space calculation is used.
 		newPos = Camera.main.WorldToScreenPoint(transform.position); 
+		// The renderer bounds already hold the panel's scale.
 		panelSize = GUIRectWithObject(panelBack);
-		// Height is scaled by localScale.x too, so the panel is assumed to be scaled uniformly.
-		panelSize.width *= panelBack.transform.localScale.x;
-		panelSize.height *= panelBack.transform.localScale.x;
 		// Screen position of the panel centre: 40 px from the left edge plus half its width, and
 		// 20 px below the top plus half its height. For a 200x60 panel on a 720 px screen this
 		// gives (140, 670).
@@ -399,7 +397,7 @@ public class HudPanelTopScript : MonoBehaviour {
 		}
 		// Escape (the Android back button) toggles the same flow as the on-screen pause and close
 		// buttons.
-		if(Input.GetKeyDown(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)&&loadingScreen==null){
 			soundUp.GetComponent<ButtonsSoundScript>().PlaySound();
 			ShowPauseScreen();
 		}
@@ -534,5 +532,13 @@ public class HudPanelTopScript : MonoBehaviour {
         showCursor = false;
         Screen.showCursor = true;
 
+    }
+ 
+    // Removed while under the pointer, at the end of the level or a scene change, it gets no
+    // OnMouseExit.
+    void OnDisable () {
+        if ( showCursor ) {
+            OnMouseExit();
+        }
     }
 }

@@ -75,6 +75,9 @@ public class InGameSounds : MonoBehaviour {
 					Destroy(this.transform.gameObject);
 				}
 			}
+		} else if (!dontDestroy) {
+			// A missing key counts as effects off too.
+			Destroy(this.transform.gameObject);
 		}
 	}
 }

@@ -539,7 +539,7 @@ public class LevelSelect : MonoBehaviour
 
         // Escape loads the title screen. The destination is changed before the loading screen is
         // spawned, and both labels are cleared so they don't show over it.
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && loadingScreen == null)
         {
             soundUp.GetComponent<ButtonsSoundScript>().PlaySound();
             general.GetComponent<CustomTween>().sceneToLoad = "TitleScreen";

@@ -59,7 +59,7 @@ public class LevelSelectCircle : MonoBehaviour {
 		scalingSpeed = container.GetComponent<LevelSelect>().scalingSpeed;
 		movingSpeed = container.GetComponent<LevelSelect>().movingSpeed;
 
-		// With no saved "LevelsDone" array, levelsDone stays null and the loop below throws.
+		// With no saved "LevelsDone" array, levelsDone stays null and every level stays locked.
 		if(PlayerPrefsX.GetIntArray("LevelsDone") != null)
 		{
 			levelsDone = new int[PlayerPrefs.GetInt("NrOfLevels")];
@@ -68,7 +68,7 @@ public class LevelSelectCircle : MonoBehaviour {
 			levelsDone = PlayerPrefsX.GetIntArray("LevelsDone");
 		}
 
-		for(int i = 0; i < levelsDone.Length; i++)
+		for(int i = 0; levelsDone != null && i < levelsDone.Length; i++)
 		{
 			// levelNr counts from 1, levelsDone from 0: level 3 unlocks when levelsDone[2] is 1.
 			if(i == levelNr - 1 && levelsDone[i] == 1)
@@ -179,6 +179,7 @@ public class LevelSelectCircle : MonoBehaviour {
 			else
 			{
 				thisParent.transform.localScale = new Vector3(wantedScale, wantedScale, wantedScale);
+				cerc.GetComponent<LevelSelectCircle>().stopRotating = false;
 				rescalingM = false;
 			}
 		}

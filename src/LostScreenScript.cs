@@ -142,7 +142,7 @@ public class LostScreenScript : MonoBehaviour {
 		{
 
 			// Acts on release, and only if the cursor is still over the button in that frame.
-			if(Input.GetButtonUp("Fire1"))
+			if(Input.GetButtonUp("Fire1") && loadingScreen == null)
 			{
 				Debug.Log("LoadLevel");
 				soundDown.GetComponent<ButtonsSoundScript>().PlaySound();
@@ -154,7 +154,7 @@ public class LostScreenScript : MonoBehaviour {
 
 		if(restartHit == true)
 		{
-			if(Input.GetButtonUp("Fire1"))
+			if(Input.GetButtonUp("Fire1") && loadingScreen == null)
 			{
 				soundDown.GetComponent<ButtonsSoundScript>().PlaySound();
 
@@ -162,8 +162,7 @@ public class LostScreenScript : MonoBehaviour {
 				string cuvant = "Level" + levelNr.ToString();
 				general.GetComponent<CustomTween>().sceneToLoad = cuvant;
 
-				// Spawning the loading screen starts the load of sceneToLoad; pressing again
-				// spawns another one.
+				// Spawning the loading screen starts the load of sceneToLoad.
 				loadingScreen =  Instantiate(Resources.Load("LoadingScreen")) as GameObject;
 				loadingScreen.transform.parent = Camera.main.transform;
 			}

@@ -41,8 +41,8 @@ public class PanelArrow : MonoBehaviour {
 			{
 				if(transform.localPosition.x > firstPos.x)
 				{
-					// Step sizes are large next to moveRange, so one frame usually overshoots the
-					// bound, and the moving part turns around every frame.
+					// The steps are sized for the hints, which hold time at timeScale 0.0001: at 60 fps
+					// they come to about 0.008 and 0.012 a frame.
 					transform.localPosition = new Vector3(transform.localPosition.x - Time.deltaTime * 5000, initPos.y, transform.localPosition.z);
 				}
 				else

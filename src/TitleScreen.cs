@@ -101,7 +101,7 @@ public class TitleScreen : MonoBehaviour
 		// These rects are in screen pixels with the origin at the bottom left, so the offsets
 		// below measure up from the bottom edge.
 		playButtonSize = GUIRectWithObject(playButton.gameObject);
-		optionsButtonSize = GUIRectWithObject(playButton.gameObject);
+		optionsButtonSize = GUIRectWithObject(optionsButton.gameObject);
 		googleButtonSize = GUIRectWithObject(googleButton.gameObject);
 		
 		// The Google button sits 10 px from the left edge; the y offset is taken from the options

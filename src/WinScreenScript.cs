@@ -129,7 +129,7 @@ public class WinScreenScript : MonoBehaviour {
 		if(mainMenuHit == true)
 		{
 			// Acts on release, and only if the cursor is still over the button in that frame.
-			if(Input.GetButtonUp("Fire1"))
+			if(Input.GetButtonUp("Fire1") && loadingScreen == null)
 			{
 				soundDown.GetComponent<ButtonsSoundScript>().PlaySound();
 
@@ -140,7 +140,7 @@ public class WinScreenScript : MonoBehaviour {
 
 		if(restartHit == true)
 		{
-			if(Input.GetButtonUp("Fire1"))
+			if(Input.GetButtonUp("Fire1") && loadingScreen == null)
 			{
 				soundDown.GetComponent<ButtonsSoundScript>().PlaySound();
 

@@ -34,10 +34,8 @@ public class CloseAd : MonoBehaviour {
 		panelBack = gameObject;
 		
 		newPos = Camera.main.WorldToScreenPoint (transform.position);
+		// The renderer bounds already hold the object's scale.
 		panelSize = GUIRectWithObject(panelBack);
-		// Both width and height are scaled by localScale.x, which assumes a uniform scale.
-		panelSize.width *= panelBack.transform.localScale.x;
-		panelSize.height *= panelBack.transform.localScale.x;
 		
 		Debug.Log(panelSize);
 		

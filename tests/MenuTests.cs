@@ -281,6 +281,13 @@ public class MenuTests : GameTest
 		Cmd("wait 1");
 		Assert.Equal(60f, HUDFPS.fps, 2);
 		Assert.Equal("60.00 FPS", HUDFPS.displayFPS);
+
+		// A pause (timeScale 0) leaves the average a number.
+		Time.timeScale = 0;
+		Cmd("wait 1");
+		Time.timeScale = 1;
+		Cmd("wait 1");
+		Assert.InRange(HUDFPS.averageFPS, 30f, 60f);
 	}
 
 	// Job 16.
@@ -307,6 +314,16 @@ public class MenuTests : GameTest
 		}
 		Assert.InRange(high, 5.8f, 5.9f);
 		Assert.InRange(low, -5.9f, -5.8f);
+
+		// A button clicked, whose scene then goes, leaves the system cursor shown.
+		Cmd("tap Play", "wait 3");
+		Assert.Equal("LevelSelect", Scene);
+		Assert.True(Screen.showCursor);
+		PlayerPrefs.SetInt("LevelNr", 1);
+		Goto("CarSelect");
+		Cmd("tap PlayButton", "wait 3");
+		Assert.Equal("Level1", Scene);
+		Assert.True(Screen.showCursor);
 	}
 
 	// Job 17: each helper moves its value from start to end over its time, then calls back on General.
@@ -358,6 +375,11 @@ public class MenuTests : GameTest
 			Vector3 p = Camera.main.WorldToScreenPoint(ad.transform.position);
 			Assert.Equal(ad.panel2DPos.x, p.x, 2);
 			Assert.Equal(ad.panel2DPos.y, p.y, 2);
+			// 40 px in from the right and top, by the button's own size on screen.
+			Bounds box = ad.renderer.bounds;
+			Vector3 corner = Camera.main.WorldToScreenPoint(box.center + new Vector3(box.extents.x, box.extents.y, -box.extents.z));
+			Assert.InRange(p.x + 2 * (corner.x - p.x), Screen.width - 41, Screen.width - 39);
+			Assert.InRange(p.y + 2 * (corner.y - p.y), Screen.height - 41, Screen.height - 39);
 			Assert.InRange(p.x, 700f, 760f);
 			Assert.InRange(p.y, 380f, 440f);
 		}

@@ -248,9 +248,10 @@ public static class Engine
         }
     }
 
-    // The object, its components and its children (all of them) are gone.
+    // The object, its components and its children (all of them) are gone; live scripts get OnDisable first.
     static void MarkDestroyed(GameObject go)
     {
+        SendToObject(go, "OnDisable");
         go.destroyed = true;
         foreach (Component c in go.components) c.destroyed = true;
         objects.Remove(go);
