@@ -62,22 +62,17 @@ public class InGameSounds : MonoBehaviour {
 	}
 	
 	public void PlaySound() {
-		if (PlayerPrefs.HasKey("SoundFxOn")) {
-			if (PlayerPrefs.GetInt("SoundFxOn") == 1) {
-				GetComponent<AudioSource>().Play();
-				if (GetComponent<AudioSource>().isPlaying) {
-					played = true;
-				}
-			} else {
-				// With effects off, one-shot instances remove themselves at once instead of
-				// waiting to play.
-				if (!dontDestroy) {
-					Destroy(this.transform.gameObject);
-				}
+		if (PlayerPrefs.GetInt("SoundFxOn") == 1) {
+			GetComponent<AudioSource>().Play();
+			if (GetComponent<AudioSource>().isPlaying) {
+				played = true;
 			}
-		} else if (!dontDestroy) {
-			// A missing key counts as effects off too.
-			Destroy(this.transform.gameObject);
+		} else {
+			// With effects off, or a missing key that reads as 0, one-shot instances remove
+			// themselves at once instead of waiting to play.
+			if (!dontDestroy) {
+				Destroy(this.transform.gameObject);
+			}
 		}
 	}
 }
