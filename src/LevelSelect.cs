@@ -420,7 +420,6 @@ public class LevelSelect : MonoBehaviour
                 }
                 else
                 {
-                    soundDown.GetComponent<ButtonsSoundScript>().PlaySound();
                     // Scrolling back mirrors the forward case. The tapped sphere grows to 1 and
                     // moves right. The current one shrinks to 0.5. The right neighbour shrinks to
                     // 0, and the level before the tapped one enters at x = -1.
